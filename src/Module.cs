@@ -21,7 +21,7 @@ public class moduleType {
         }
         catch (Exception exception)
         {
-            LandeTroLoggingUtils.LANDETROLog.LogError(@"Exception caught: {0}", exception.Message);
+            LANDETROLoggingUtils.LANDETROLog.LogError(@"Exception caught: {0}", exception.Message);
         }
         stringReader = new StringReader(xml);
         return (moduleType)ser.Deserialize(stringReader);

@@ -16,8 +16,7 @@ using System.Xml.Serialization;
 using System.Diagnostics;
 using System.Data;
 
-using LandeTroLanSentryAPI;
-using LandeTroAppFramework;
+using LandetroAppFramework.UI;
 using LANDETROLoggingUtils;
 
 namespace StatisticsUI
@@ -165,7 +164,7 @@ namespace StatisticsUI
 			{
 				// Any exception from the query, a parse, or a duplicate date key ends the refresh.
 				// The collections keep whatever had been added up to that point.
-				LandeTroLoggingUtils.LANDETROLog.LogError(@"Exception occured while refreshing the statistics tab  : " + exception.Message);
+				LANDETROLoggingUtils.LANDETROLog.LogError(@"Exception occured while refreshing the statistics tab  : " + exception.Message);
 			}
 		}
 		#endregion

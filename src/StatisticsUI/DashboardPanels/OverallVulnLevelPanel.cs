@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using LANDETROLoggingUtils;
-using LANDETRODashboardPanelUtils;
 
 namespace StatisticsUI.DashboardPanels
 {
