@@ -19,9 +19,9 @@ namespace statistics.UserControls
         private bool isFilterDisplayed = false;
         private int widthPercent;
         private ButtonState filterButtonState = ButtonState.Normal;
-        private Button captionButton;
-        private Button filterButton;
-        private Button clearButton;
+        private Label captionLabel;
+        private Label filterLabel;
+        private Label clearLabel;
         private TextBox filterTextBox;
 
         public event HeaderSizeChangedEventHandler HeaderSizeChanged;
@@ -33,39 +33,38 @@ namespace statistics.UserControls
         public RichColumnHeaderItem(bool isTextBoxStyle)
         {
             this.isTextBoxStyle = isTextBoxStyle;
-            Size = new Size(100, ROW_HEIGHT);
 
-            captionButton = new Button();
-            captionButton.FlatStyle = FlatStyle.Flat;
-            captionButton.FlatAppearance.BorderSize = 0;
-            captionButton.TextAlign = ContentAlignment.MiddleLeft;
-            captionButton.Bounds = new Rectangle(0, 0, Width - 2 * BUTTON_WIDTH, ROW_HEIGHT);
-            captionButton.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            captionButton.Click += new EventHandler(captionButton_Click);
+            captionLabel = new Label();
+            captionLabel.Name = "captionLabel";
+            captionLabel.TextAlign = ContentAlignment.MiddleLeft;
+            captionLabel.Click += new EventHandler(captionLabel_Click);
 
-            clearButton = new Button();
-            clearButton.Text = "x";
-            clearButton.Bounds = new Rectangle(Width - 2 * BUTTON_WIDTH, 0, BUTTON_WIDTH, ROW_HEIGHT);
-            clearButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            clearButton.Visible = false;
-            clearButton.Click += new EventHandler(clearButton_Click);
+            clearLabel = new Label();
+            clearLabel.Name = "clearLabel";
+            clearLabel.Text = "x";
+            clearLabel.TextAlign = ContentAlignment.MiddleCenter;
+            clearLabel.BorderStyle = BorderStyle.FixedSingle;
+            clearLabel.Visible = false;
+            clearLabel.Click += new EventHandler(clearLabel_Click);
 
-            filterButton = new Button();
-            filterButton.Text = "v";
-            filterButton.Bounds = new Rectangle(Width - BUTTON_WIDTH, 0, BUTTON_WIDTH, ROW_HEIGHT);
-            filterButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            filterButton.Click += new EventHandler(filterButton_Click);
+            filterLabel = new Label();
+            filterLabel.Name = "filterLabel";
+            filterLabel.Text = "v";
+            filterLabel.TextAlign = ContentAlignment.MiddleCenter;
+            filterLabel.BorderStyle = BorderStyle.FixedSingle;
+            filterLabel.Click += new EventHandler(filterLabel_Click);
+            SetFilterButtonState(ButtonState.Normal);
 
             filterTextBox = new TextBox();
-            filterTextBox.Bounds = new Rectangle(0, ROW_HEIGHT, Width, ROW_HEIGHT);
-            filterTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            filterTextBox.Name = "filterTextBox";
             filterTextBox.Visible = false;
             filterTextBox.TextChanged += new EventHandler(filterTextBox_TextChanged);
 
-            Controls.Add(captionButton);
-            Controls.Add(clearButton);
-            Controls.Add(filterButton);
+            Controls.Add(captionLabel);
+            Controls.Add(clearLabel);
+            Controls.Add(filterLabel);
             Controls.Add(filterTextBox);
+            Size = new Size(100, ROW_HEIGHT);
         }
 
         public bool IsSortable
@@ -100,8 +99,8 @@ namespace statistics.UserControls
 
         public override string Text
         {
-            get { return captionButton.Text; }
-            set { captionButton.Text = value; }
+            get { return captionLabel.Text; }
+            set { captionLabel.Text = value; }
         }
 
         /// <summary>
@@ -119,7 +118,7 @@ namespace statistics.UserControls
         /// </summary>
         public void ShowClearFilter()
         {
-            clearButton.Visible = true;
+            clearLabel.Visible = true;
         }
 
         /// <summary>
@@ -127,20 +126,33 @@ namespace statistics.UserControls
         /// </summary>
         public void HideClearFilter(bool closeFilter)
         {
-            clearButton.Visible = false;
+            clearLabel.Visible = false;
             if (closeFilter)
             {
                 CloseFilter();
             }
         }
 
+        /// <summary>
+        /// The caption fills the first row beside the clear and filter buttons; the filter text
+        /// box takes the second row, which shows while the header is 40 pixels high.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            captionLabel.Bounds = new Rectangle(0, 0, Width - 2 * BUTTON_WIDTH, ROW_HEIGHT);
+            clearLabel.Bounds = new Rectangle(Width - 2 * BUTTON_WIDTH, 0, BUTTON_WIDTH, ROW_HEIGHT);
+            filterLabel.Bounds = new Rectangle(Width - BUTTON_WIDTH, 0, BUTTON_WIDTH, ROW_HEIGHT);
+            filterTextBox.Bounds = new Rectangle(0, ROW_HEIGHT, Width, ROW_HEIGHT);
+        }
+
         private void SetFilterButtonState(ButtonState state)
         {
             filterButtonState = state;
-            filterButton.BackColor = state == ButtonState.Pushed ? SystemColors.ControlDark : SystemColors.Control;
+            filterLabel.BackColor = state == ButtonState.Pushed ? SystemColors.ControlDark : SystemColors.Control;
         }
 
-        private void captionButton_Click(object sender, EventArgs e)
+        private void captionLabel_Click(object sender, EventArgs e)
         {
             if (isSortable && SortRequested != null)
             {
@@ -148,7 +160,7 @@ namespace statistics.UserControls
             }
         }
 
-        private void filterButton_Click(object sender, EventArgs e)
+        private void filterLabel_Click(object sender, EventArgs e)
         {
             SetFilterButtonState(filterButtonState == ButtonState.Pushed ? ButtonState.Normal : ButtonState.Pushed);
             if (ButtonPushed != null)
@@ -186,7 +198,7 @@ namespace statistics.UserControls
             }
         }
 
-        private void clearButton_Click(object sender, EventArgs e)
+        private void clearLabel_Click(object sender, EventArgs e)
         {
             if (isTextBoxStyle)
             {

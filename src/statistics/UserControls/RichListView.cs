@@ -20,7 +20,7 @@ namespace statistics.UserControls
         private Dictionary<string, CheckedListBox> checkedListBoxes = new Dictionary<string, CheckedListBox>();
         private bool susspendCheckedMessages = false;
         private List<ListViewItem> richItems = new List<ListViewItem>();
-        private int currentSortColumnIndex = 0;
+        private int currentSortColumnIndex = -1;
         private SortOrder currentSortOrder = SortOrder.Ascending;
         private bool isSortable = true;
         private int maxItemsInListView = Int32.MaxValue;
@@ -274,14 +274,14 @@ namespace statistics.UserControls
                 // keeps the current order, so the first sort is ascending.
                 if (currentSortColumnIndex == currentIndex)
                 {
-                    innerListView.Sorting = (innerListView.Sorting == SortOrder.Ascending || innerListView.Sorting == SortOrder.None)
+                    currentSortOrder = (currentSortOrder == SortOrder.Ascending)
                     ? SortOrder.Descending
                     : SortOrder.Ascending;
                 }
                 currentSortColumnIndex = currentIndex;
                 // A new comparer is built for every sort because the comparer holds both the
                 // column and the direction.
-                innerListView.ListViewItemSorter = new ListViewItemComparer(currentIndex, innerListView.Sorting);
+                innerListView.ListViewItemSorter = new ListViewItemComparer(currentIndex, currentSortOrder);
                 innerListView.Sort();
             }
         }
