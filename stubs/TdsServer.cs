@@ -22,6 +22,7 @@ namespace SqlServerStandIn
         private readonly TcpListener listener;
         private readonly string connectionString;
         private readonly object databaseLock = new object();
+        private readonly List<TcpClient> clients = new List<TcpClient>();
 
         public TdsServer(int port, string databaseFile)
         {
@@ -71,9 +72,17 @@ namespace SqlServerStandIn
             thread.Start();
         }
 
+        /// <summary>
+        /// Stops listening and drops the open connections, as a server that goes down.
+        /// </summary>
         public void Dispose()
         {
             listener.Stop();
+            lock (clients)
+            {
+                foreach (TcpClient client in clients)
+                    client.Close();
+            }
         }
 
         private void AcceptClients()
@@ -83,6 +92,8 @@ namespace SqlServerStandIn
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
+                    lock (clients)
+                        clients.Add(client);
                     var thread = new Thread(() => Serve(client));
                     thread.IsBackground = true;
                     thread.Start();
@@ -121,9 +132,9 @@ namespace SqlServerStandIn
                             Send(stream, ErrorResponse("Unsupported TDS message type " + type));
                     }
                 }
-                catch (IOException)
+                catch (Exception exception) when (exception is IOException || exception is ObjectDisposedException)
                 {
-                    // The client went away.
+                    // The client went away, or the server was stopped.
                 }
             }
         }

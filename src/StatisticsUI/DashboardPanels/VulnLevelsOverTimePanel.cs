@@ -148,7 +148,7 @@ namespace StatisticsUI.DashboardPanels
                 {
                     // A scan where every computer is NA has no level to chart and is left out of
                     // all five lists, so the lists stay the same length and aligned by index.
-                    if (data[date].Na != data[date].Total)
+                    if (data[date].Total != 0)
                     {
                         NoVulnLevelAvailable = false;
 
