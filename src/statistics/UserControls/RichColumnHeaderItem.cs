@@ -18,7 +18,7 @@ namespace statistics.UserControls
         private bool isSortable = true;
         private bool isFilterDisplayed = false;
         private int widthPercent;
-        private ButtonState filterButtonState = ButtonState.Normal;
+        private ButtonState filterButtonState;
         private Label captionLabel;
         private Label filterLabel;
         private Label clearLabel;
