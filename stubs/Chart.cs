@@ -12,21 +12,21 @@ namespace Dundas.Charting.WinControl
 {
     public enum GradientType { None, LeftRight, TopBottom }
 
-    public enum LegendStyle { Column, Row, Table }
+    public enum LegendStyle { Column }
 
     public enum ChartColorPalette { None, Pastel, SemiTransparent }
 
-    public enum TickMarkStyle { None, Inside, Outside, Cross }
+    public enum TickMarkStyle { None }
 
-    public enum AxisEnabled { Auto, True, False }
+    public enum AxisEnabled { Auto, True }
 
-    public enum ScrollBarButtonStyle { None, SmallScroll, All }
+    public enum ScrollBarButtonStyle { None, SmallScroll }
 
     public enum ChartDashStyle { NotSet, Solid }
 
     public enum MarkerStyle { None, Circle }
 
-    public enum ChartValueTypes { Auto, Double, DateTime }
+    public enum ChartValueTypes { Auto, Double }
 
     public class Chart : Control, ISupportInitialize
     {

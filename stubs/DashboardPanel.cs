@@ -7,8 +7,7 @@ namespace LandetroAppFramework.UI
 {
     public enum BorderType
     {
-        None,
-        Single
+        None
     }
 
     public class DashboardPanel : UserControl
