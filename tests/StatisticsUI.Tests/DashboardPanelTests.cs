@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Dundas.Charting.WinControl;
@@ -84,10 +85,11 @@ namespace StatisticsUI.Tests
             Assert.AreEqual("2 computers", Find<Label>(panel, "highLabel").Text);
             Assert.AreEqual("0 computers", Find<Label>(panel, "lowLabel").Text);
             Assert.AreEqual("5 computers", Find<Label>(panel, "totalLabel").Text);
-            var points = Find<Chart>(panel, "pieChart").Series[0].Points;
+            var series = Find<Chart>(panel, "pieChart").Series[0];
+            var points = series.Points;
             Assert.AreEqual(new object[] { "High", "Medium", "Low", "N/A" }, points.Select(p => p.XValue).ToArray());
-            Assert.AreEqual(40d, points[0].YValues[0], 1e-9);
-            Assert.AreEqual(20d, points[3].YValues[0], 1e-9);
+            Assert.AreEqual("40%", points[0].YValues[0].ToString(series.LabelFormat, CultureInfo.InvariantCulture));
+            Assert.AreEqual("20%", points[3].YValues[0].ToString(series.LabelFormat, CultureInfo.InvariantCulture));
             Assert.IsTrue(points[2].Empty);
             Assert.IsFalse(points.Any(p => p.ShowInLegend));
             Assert.AreEqual("Computers by Vulnerability Level", panel.Title);
@@ -106,9 +108,8 @@ namespace StatisticsUI.Tests
             Assert.AreEqual(new[] { "High", "Medium", "Low", "NA" }, series.Select(s => s.Name).ToArray());
             var dates = new object[] { new DateTime(2026, 12, 1), new DateTime(2026, 12, 3) };
             Assert.IsTrue(series.All(s => s.Points.Select(p => p.XValue).SequenceEqual(dates)));
-            // Each value is mirrored inside its band's range over every date: highest + lowest - value.
-            Assert.AreEqual(new[] { 2d, 0d }, series[0].Points.Select(p => p.YValues[0]).ToArray());
-            Assert.AreEqual(new[] { 4d, 6d }, series[3].Points.Select(p => p.YValues[0]).ToArray());
+            Assert.AreEqual(new[] { 1d, 3d }, series[0].Points.Select(p => p.YValues[0]).ToArray());
+            Assert.AreEqual(new[] { 4d, 2d }, series[3].Points.Select(p => p.YValues[0]).ToArray());
             Assert.AreSame(history.VulnComputersHistory, LastStatistics.GetInstance.VulnLevelCount);
             Assert.IsFalse(Find<Label>(panel, "noVulnLevelLabel").Visible);
             Assert.AreEqual("Vulnerability Levels over Time", panel.Title);

@@ -432,13 +432,14 @@ namespace StatisticsUI.DashboardPanels
 			// Percentages
 			int computersCount = y[0] + y[1] + y[2] + y[3];
 			// A null entry leaves a level with no share, so a level with zero computers draws no
-			// slice or outside label, while a nonzero count turns into a percentage. If all four
+			// slice or outside label, while a nonzero count turns into its share of the total, a
+			// fraction that the series' "%" label format shows as a percentage. If all four
 			// counts are zero, every entry stays null and the division never runs, so there is no
 			// divide by zero.
 			object[] chartPercentages = new object[4];
 			for (int i = 0; i < 4; i++)
 				if (y[i] != 0)
-					chartPercentages[i] = 100d * y[i] / computersCount;
+					chartPercentages[i] = (double) y[i] / computersCount;
 			
 			pieChart.Series[0].Points.DataBindXY(x, chartPercentages);
 			// The four data points are hidden from the legend because the custom items added in

@@ -118,32 +118,8 @@ namespace StatisticsUI.DashboardPanels
                 var naVulnLevels = new List<int>();
                 var NoVulnLevelAvailable = true;
 
-                // Min and max start at the opposite extremes so the first scan sets both. With
-                // empty data neither loop runs, NoVulnLevelAvailable stays true, and only the "no
-                // vulnerability level" label is shown.
-                var highestHigh = int.MinValue;
-                var lowestHigh = int.MaxValue;
-                var highestMedium = int.MinValue;
-                var lowestMedium = int.MaxValue;
-                var highestLow = int.MinValue;
-                var lowestLow = int.MaxValue;
-                var highestNA = int.MinValue;
-                var lowestNA = int.MaxValue;
-
-                // The range covers every scan, including scans skipped by the filter below, so an
-                // all-NA scan can still widen it.
-                foreach (var date in data.Keys)
-                {
-                    highestHigh = Math.Max(highestHigh, data[date].High);
-                    lowestHigh = Math.Min(lowestHigh, data[date].High);
-                    highestMedium = Math.Max(highestMedium, data[date].Medium);
-                    lowestMedium = Math.Min(lowestMedium, data[date].Medium);
-                    highestLow = Math.Max(highestLow, data[date].Low);
-                    lowestLow = Math.Min(lowestLow, data[date].Low);
-                    highestNA = Math.Max(highestNA, data[date].Na);
-                    lowestNA = Math.Min(lowestNA, data[date].Na);
-                }
-
+                // With empty data the loop doesn't run, NoVulnLevelAvailable stays true, and only
+                // the "no vulnerability level" label is shown.
                 foreach (var date in data.Keys)
                 {
                     // A scan where every computer is NA has no level to chart and is left out of
@@ -153,13 +129,10 @@ namespace StatisticsUI.DashboardPanels
                         NoVulnLevelAvailable = false;
 
                         dates.Add(date);
-                        // This simplifies to (highest + lowest) - value, which mirrors each value
-                        // inside its own level's range. Example: Na ranges 2..10, so a scan with
-                        // Na = 3 is plotted as 9 and one with Na = 10 as 2.
-                        naVulnLevels.Add(data[date].Na - (2 * data[date].Na - (highestNA + lowestNA)));
-                        lowVulnLevels.Add(data[date].Low - (2 * data[date].Low - (highestLow + lowestLow)));
-                        mediumVulnLevels.Add(data[date].Medium - (2 * data[date].Medium - (highestMedium + lowestMedium)));
-                        highVulnLevels.Add(data[date].High - (2 * data[date].High - (highestHigh + lowestHigh)));
+                        naVulnLevels.Add(data[date].Na);
+                        lowVulnLevels.Add(data[date].Low);
+                        mediumVulnLevels.Add(data[date].Medium);
+                        highVulnLevels.Add(data[date].High);
                     }
                 }
 
