@@ -130,8 +130,8 @@ namespace StatisticsUI
             LANDETROLog.LogInfo("GetDataSet:: >>");
             DataSet ds = new DataSet();
 
-            // Errors are logged and not rethrown, so a failed query returns an empty DataSet with
-            // no tables. Callers cannot tell this apart from a query that simply returned no rows.
+            // Errors are logged and rethrown, so a failed query is not taken for one that simply
+            // returned no rows.
             try
             {
                 if (isAccessDb)
@@ -165,14 +165,15 @@ namespace StatisticsUI
             catch (Exception e)
             {
                 LANDETROLog.LogError("GetDataSet:: Exception appeared while getting DataSet : " + e.Message);
+                throw;
             }
             LANDETROLog.LogInfo("GetDataSet:: <<");
             return ds;
         }
 
         /// <summary>
-        /// Takes one query per store type, as in the two-query reader overload, and swallows errors
-        /// the same way.
+        /// Takes one query per store type, as in the two-query reader overload, and logs and rethrows
+        /// errors the same way.
         /// </summary>
         public DataSet GetDataSet( string msAccessQuery, string sqlServerQuery)
         {
@@ -212,6 +213,7 @@ namespace StatisticsUI
             catch (Exception e)
             {
                 LANDETROLog.LogError("GetDataSet2:: Exception appeared while getting DataSet : " + e.Message);
+                throw;
             }
             LANDETROLog.LogInfo("GetDataSet:: <<");
             return ds;

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using NUnit.Framework;
@@ -116,13 +117,13 @@ namespace StatisticsUI.Tests
         }
 
         [Test]
-        public void ABadQueryGivesAnEmptyDataSet()
+        public void ABadQueryThrowsFromGetDataSet()
         {
             var connection = new GenericDbConnection();
             connection.Connect();
 
-            Assert.AreEqual(0, connection.GetDataSet("SELECT [Nothing] FROM [NoTable]").Tables.Count);
-            Assert.AreEqual(0, connection.GetDataSet("SELECT 1", "SELECT FROM").Tables.Count);
+            Assert.Throws<SqlException>(() => connection.GetDataSet("SELECT [Nothing] FROM [NoTable]"));
+            Assert.Throws<SqlException>(() => connection.GetDataSet("SELECT 1", "SELECT FROM"));
             connection.Close();
         }
     }
