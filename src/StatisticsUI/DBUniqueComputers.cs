@@ -76,16 +76,17 @@ namespace StatisticsUI
 		/// </summary>
 		public void Refresh()
 		{
+			GenericDbConnection genericDbConnection = new GenericDbConnection();
+			IDataReader dataReader = null;
 			try
 			{
 				//
 				// Make data connection
 				//
-				GenericDbConnection genericDbConnection = new GenericDbConnection();
 				genericDbConnection.Connect();
 				
 				// Load vulnerability data
-				IDataReader dataReader = genericDbConnection.GetDataReader(sqlQueryByDate);
+				dataReader = genericDbConnection.GetDataReader(sqlQueryByDate);
 
 				int scanId = 0;
 				int refId = -1;
@@ -157,14 +158,21 @@ namespace StatisticsUI
 					// it. With no rows at all, createdOn stays empty and nothing is added.
 					vulnComputersHistory.Add(DateTime.Parse(lastDateCreatedOn), new VulnerabilityLevelCount(currentVulnLevelCount.High, currentVulnLevelCount.Medium, currentVulnLevelCount.Low, currentVulnLevelCount.Na));
 				}
-
-				genericDbConnection.Close();
 			}
 			catch (System.Exception exception)
 			{
 				// Any exception from the query, a parse, or a duplicate date key ends the refresh.
 				// The collections keep whatever had been added up to that point.
 				LANDETROLoggingUtils.LANDETROLog.LogError(@"Exception occured while refreshing the statistics tab  : " + exception.Message);
+			}
+			finally
+			{
+				// The reader and its connection are closed on the exception path too.
+				if (dataReader != null)
+				{
+					dataReader.Close();
+					genericDbConnection.Close();
+				}
 			}
 		}
 		#endregion

@@ -102,13 +102,12 @@ namespace StatisticsUI
                 LANDETROLog.LogInfo("saving statistics to :" + file);
 
                 //lets create the file locatio
-                var writer = new StreamWriter(file);
+                using (var writer = new StreamWriter(file))
+                {
+                    var serializer = new XmlSerializer(typeof (LastStatistics));
 
-                var serializer = new XmlSerializer(typeof (LastStatistics));
-
-                serializer.Serialize(writer, this);
-
-                writer.Close();
+                    serializer.Serialize(writer, this);
+                }
             }
             catch (Exception ex)
             {
