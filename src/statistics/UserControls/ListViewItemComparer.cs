@@ -10,7 +10,7 @@ namespace statistics.UserControls
     class ListViewItemComparer : IComparer
     {
         private int col;
-        private SortOrder sortOrder;
+        private SortOrder sortOrder = SortOrder.Ascending;
         /// <summary>
         /// Leaves the sort order at its default, Ascending.
         /// </summary>
