@@ -391,13 +391,13 @@ namespace statistics.UserControls
             }
             else
             {
-                RichColumnHeaderItem rč = sender as RichColumnHeaderItem;
-                checkedListBoxes[rč.Name].Visible = false;
+                RichColumnHeaderItem richColumnHead = sender as RichColumnHeaderItem;
+                checkedListBoxes[richColumnHead.Name].Visible = false;
                 // The flag is cleared so that checking "check all" runs the ItemCheck handler,
                 // which rechecks every value and reapplies the filters.
                 this.susspendCheckedMessages = false;
-                checkedListBoxes[rč.Name].SetItemChecked(0, true);
-                rč.HideClearFilter(true);
+                checkedListBoxes[richColumnHead.Name].SetItemChecked(0, true);
+                richColumnHead.HideClearFilter(true);
             }
         }
 
@@ -519,7 +519,7 @@ namespace statistics.UserControls
             {
                 // Headers are compared by Text here and not by Name, so two headers with the same
                 // caption do not close each other.
-                if (rc.Text != ((RichColumnHeaderItem)sender).Text)(rc).CloseFilter();
+                if (rc.Text != ((RichColumnHeaderItem)sender).Text) rc.CloseFilter();
             }
             if (showFull)
             {
