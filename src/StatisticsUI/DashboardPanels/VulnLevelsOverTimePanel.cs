@@ -16,8 +16,7 @@ namespace StatisticsUI.DashboardPanels
     public partial class VulnLevelsOverTimePanel : DashboardPanel
     {
         /// <summary>
-        /// The only instance of ComputersByVulnLevelPanel colours is used here, so legend swatches
-        /// and series lines share one source for each level.
+        /// The most scans the chart is meant to show; nothing reads it.
         /// </summary>
         private const int MAX_SCANS_DISPLAYED = 20;
 
@@ -116,9 +115,9 @@ namespace StatisticsUI.DashboardPanels
                 var mediumVulnLevels = new List<int>();
                 var lowVulnLevels = new List<int>();
                 var naVulnLevels = new List<int>();
-                var NoVulnLevelAvailable = true;
+                var noVulnLevelAvailable = true;
 
-                // With empty data the loop doesn't run, NoVulnLevelAvailable stays true, and only
+                // With empty data the loop doesn't run, noVulnLevelAvailable stays true, and only
                 // the "no vulnerability level" label is shown.
                 foreach (var date in data.Keys)
                 {
@@ -126,7 +125,7 @@ namespace StatisticsUI.DashboardPanels
                     // all five lists, so the lists stay the same length and aligned by index.
                     if (data[date].Total != 0)
                     {
-                        NoVulnLevelAvailable = false;
+                        noVulnLevelAvailable = false;
 
                         dates.Add(date);
                         naVulnLevels.Add(data[date].Na);
@@ -138,7 +137,7 @@ namespace StatisticsUI.DashboardPanels
 
                 // Reached when data is empty or every scan is all NA. Returning here leaves the
                 // previously drawn series untouched behind the label.
-                if (NoVulnLevelAvailable)
+                if (noVulnLevelAvailable)
                 {
                     noVulnLevelLabel.Visible = true;
                     noVulnLevelLabel.BringToFront();
@@ -167,9 +166,8 @@ namespace StatisticsUI.DashboardPanels
                 vulnLevelsOverTimeChart.ChartAreas[0].AxisY2.MinorTickMark.Enabled = false;
 
                 // Safe to index, because reaching this point means at least one date was added.
-                // First and last follow the enumeration order of data.Keys.
+                // The last date follows the enumeration order of data.Keys.
                 var lastDateWeHave = dates[dates.Count - 1];
-                var firstDateWeHave = dates[0];
 
                 vulnLevelsOverTimeChart.ChartAreas[0].AxisX.ScrollBar.Buttons = ScrollBarButtonStyle.SmallScroll;
                 vulnLevelsOverTimeChart.ChartAreas[0].AxisX.LabelsAutoFit = false; //Don't know why, it shrinks random fonts, also other charts don't use it
