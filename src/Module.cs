@@ -14,7 +14,6 @@ public class moduleType {
     public static moduleType Load(string xml)
     {
         XmlSerializer ser = null;
-        StringReader stringReader = null;
         try
         {
             ser = new XmlSerializer(typeof(moduleType));
@@ -23,8 +22,7 @@ public class moduleType {
         {
             LANDETROLoggingUtils.LANDETROLog.LogError(@"Exception caught: {0}", exception.Message);
         }
-        stringReader = new StringReader(xml);
-        return (moduleType)ser.Deserialize(stringReader);
+        return (moduleType)ser.Deserialize(new StringReader(xml));
     }
 	
 	private callType callField;
